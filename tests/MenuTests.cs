@@ -161,6 +161,7 @@ public class MenuTests : GameTest
         Assert.Contains("Audio <Audio OFF>", printed);
         Assert.Contains("Level 2 <Level>" + Environment.NewLine, printed);
         Assert.Contains("Preview 3" + Environment.NewLine, printed);
+        Directory.Delete(folder, true);
     }
 
     /// <summary>
