@@ -6,7 +6,7 @@ public class FightTests : GameTest
 {
     static string[] Rewards(string screen)
     {
-        return new[] { "Fight Reward", "Time Reward", "Perfect Reward" }.Select(name => Find(screen).transform.Find(name).GetComponent<UnityEngine.UI.Text>().text).ToArray();
+        return new[] { "Fight Reward", "Time Reward", "Perfect Reward" }.Select(name => Find(screen).transform.Find(name).gameObject.GetComponent<UnityEngine.UI.Text>().text).ToArray();
     }
 
     [Fact]
