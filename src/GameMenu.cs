@@ -26,11 +26,11 @@ public class GameMenu : MonoBehaviour
     private void Awake ()
     {
         // Counts app-session menu loads across launches; the value 1 means the first ever launch.
-        int DailyBonus = PlayerPrefs.GetInt("SessionsCount", 0);
-        DailyBonus++;
-        PlayerPrefs.SetInt("SessionsCount", DailyBonus);
+        int sessionsCount = PlayerPrefs.GetInt("SessionsCount", 0);
+        sessionsCount++;
+        PlayerPrefs.SetInt("SessionsCount", sessionsCount);
 
-        if (DailyBonus == 1)
+        if (sessionsCount == 1)
         {
             //Show Welome Bonus Popup
             WelcomeBonusPopup.SetActive(true);
