@@ -38,7 +38,7 @@ public class TimerController : MonoBehaviour
         //
         // Set the time in minutes by parsing the float to a string
         //
-        string second = Mathf.Floor(mRawSec/60).ToString("00");
+        string minutes = Mathf.Floor(mRawSec/60).ToString("00");
 
         // Modulo the seconds by 60
         // Round it down to whole seconds
@@ -46,6 +46,6 @@ public class TimerController : MonoBehaviour
         string mSec = Mathf.Floor(mRawSec % 60).ToString("00");
 
         // Example: 125.7 seconds shows "02:05"; minutes above 99 just grow wider.
-        mTimerText.text = second + ":" + mSec;
+        mTimerText.text = minutes + ":" + mSec;
     }
 }
